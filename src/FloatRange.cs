@@ -1,0 +1,6 @@
+[System.Serializable]
+public class FloatRange
+{
+    public float Min;
+    public float Max;
+}
