@@ -90,11 +90,11 @@ public class AIController : MonoBehaviour
         }
 
         RaycastHit rayHit = new RaycastHit();
-        // When the line to the point hits anything other than this controller's own transform, the
-        // point counts as hidden and is free, and the facing test below is skipped.
+        // When the line to the point hits anything other than the point itself, the point counts as
+        // hidden and is free, and the facing test below is skipped.
         if (Physics.Linecast(GameController.instance.CurrentCamera.transform.position, pointToCheck.transform.position, out rayHit))
         {
-            if(rayHit.transform != transform)
+            if(rayHit.transform != pointToCheck.transform)
             {
                 return true;
             }

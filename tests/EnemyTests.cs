@@ -73,6 +73,9 @@ public class EnemyTests
         hallB.LinkedLight = scene.Light;
         scene.Light.enabled = true;
         Assert.False(scene.AI.IsTeleportPointAvailable(hallB));
+
+        // The line from the office camera reaches the doorway's own collider.
+        doorway.gameObject.AddComponent<SphereCollider>();
         Assert.False(scene.AI.IsTeleportPointAvailable(doorway));
     }
 
