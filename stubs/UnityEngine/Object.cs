@@ -124,12 +124,12 @@ namespace UnityEngine
         // An object is destroyed with its parent, and runs only while it and all its parents are active.
         internal override bool isDestroyed
         {
-            get { return base.isDestroyed || (transform.parent != null && transform.parent.gameObject.isDestroyed); }
+            get { return base.isDestroyed || ((object)transform.parent != null && transform.parent.gameObject.isDestroyed); }
         }
 
         internal bool isActive
         {
-            get { return activeSelf && (transform.parent == null || transform.parent.gameObject.isActive); }
+            get { return activeSelf && ((object)transform.parent == null || transform.parent.gameObject.isActive); }
         }
 
 
