@@ -51,12 +51,12 @@ public class VisibilityController : MonoBehaviour
 
 
     /// <summary>
-    /// Only points that were already visible are checked again. Others wait until Unity next calls
-    /// OnBecameVisible.
+    /// Points whose model is on screen are checked again from the new camera, since Unity calls
+    /// OnBecameVisible only when a model comes on screen. Others wait for that call.
     /// </summary>
     public void CameraSwitched()
     {
-        if (teleportPoint.isVisible)
+        if (teleportPoint.CharacterModel.isVisible)
         {
             checkRayVisibility();
         }
@@ -65,7 +65,7 @@ public class VisibilityController : MonoBehaviour
 
     void OnDrawGizmos()
     {
-        if (debugRay)
+        if (debugRay && GameController.instance.CurrentCamera != null)
         {
             Gizmos.DrawLine(GameController.instance.CurrentCamera.transform.position, transform.position);
         }

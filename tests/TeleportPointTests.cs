@@ -46,5 +46,15 @@ public class TeleportPointTests
         // From the monitor the wall is in the way: the point is checked again at the switch itself.
         scene.Game.ToggleCamMonitor();
         Assert.False(doorway.isVisible);
+
+        // On screen from the office camera turned to the rooms, but behind the wall; on screen with
+        // a clear line from the monitor, so it is seen at the switch.
+        scene.Game.ToggleCamMonitor();
+        scene.Game.OfficeCamera.transform.rotation = Quaternion.Euler(0f, 180f, 0f);
+        hall.CharacterModel.enabled = true;
+        Engine.RunFrame(0.1f);
+        Assert.False(hall.isVisible);
+        scene.Game.ToggleCamMonitor();
+        Assert.True(hall.isVisible);
     }
 }
