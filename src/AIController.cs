@@ -266,6 +266,7 @@ public class AIController : MonoBehaviour
                         // Closing the door puts the enemy back into attack-timer mode. At
                         // difficulty 20 the retry timer is 2 to 7 seconds.
                         m_attackTimer = Random.Range(2f, 2f + (100f / GameController.instance.CurrentLevel.level_Difficulty));
+                        m_inAttackPosition = true;
                     }
                     else
                     {
@@ -286,6 +287,7 @@ public class AIController : MonoBehaviour
 
                         m_attackDelay = -1f;
                         m_attackTimer = Random.Range(2f, 2f + (100f / GameController.instance.CurrentLevel.level_Difficulty));
+                        m_inAttackPosition = true;
                     }
                     else
                     {
@@ -590,7 +592,7 @@ public class AIController : MonoBehaviour
                 }
                 else
                 {
-                    startRoute(getRandomRoute());
+                    m_currentRoute = getRandomRoute();
                     newPoint = m_currentRoute.GetRandomPatrolPoint();
                     if (VerboseLogging)
                     {
@@ -607,10 +609,10 @@ public class AIController : MonoBehaviour
                         Debug.Log(EnemyName + ": Returning to start of route");
                     }
 
-                    startRoute(getRandomRoute());
+                    m_currentRoute = getRandomRoute();
                     // Sequential enemies leaving an attack point restart at point 0 of the new
                     // route. That point is still checked for being available below.
-                    newPoint = CurrentPoint;
+                    newPoint = m_currentRoute.TeleportPoints[0];
                 }
                 else
                 {
@@ -717,7 +719,7 @@ public class AIController : MonoBehaviour
 
             if (CurrentPoint.isVisible)
             {
-                if (CurrentPoint.LinkedDoor != null && CurrentPoint.LinkedDoor.isOpen)
+                if (CurrentPoint.LinkedDoor == null || CurrentPoint.LinkedDoor.isOpen)
                 {                    
                     // Inside this range the times are at least 2 seconds, and 100/difficulty adds
                     // more on top. At difficulty 50 that gives 2 to 4 seconds, and difficulty must
