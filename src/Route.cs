@@ -45,8 +45,8 @@ public class Route : MonoBehaviour
             TeleportPoints[i].RouteIndex = i;
             // Adds the component that tracks whether the player can see this point. Every point
             // needs a CharacterModel, or this line fails.
-            VisibilityController vizD = TeleportPoints[i].CharacterModel.gameObject.AddComponent<VisibilityController>();
-            vizD.teleportPoint = TeleportPoints[i];
+            VisibilityController visibilityController = TeleportPoints[i].CharacterModel.gameObject.AddComponent<VisibilityController>();
+            visibilityController.teleportPoint = TeleportPoints[i];
         }
     }
 
